@@ -195,11 +195,13 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A tap on the GUI at these screen pixels from the top-left; one frame runs.
+        /// A tap on the GUI at these screen pixels from the top-left: one frame takes it, and the
+        /// next draws what it did.
         /// </summary>
         public static void Click (float x, float y)
         {
             click = new Vector2 (x, y);
+            Frame ();
             Frame ();
         }
 
