@@ -299,6 +299,8 @@ public class ObstacleController : MonoBehaviour
 	{
 		foreach (GameObject obstacle in obstacles)
 		{
+			Destroy(obstacle);
 		}
+		obstacles.Clear();
 	}
 }

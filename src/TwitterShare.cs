@@ -18,6 +18,6 @@ public class TwitterShare : MonoBehaviour
 	/// <param name="textToDisplay">Text to display.</param>
 	public void Share(string textToDisplay)
 	{
-		Application.OpenURL (TWITTER_ADDRESS + "?text=" + WWW.EscapeURL(textToDisplay) + "&amp;lang=" + WWW.EscapeURL(TWEET_LANGUAGE));
+		Application.OpenURL (TWITTER_ADDRESS + "?text=" + WWW.EscapeURL(textToDisplay) + "&lang=" + WWW.EscapeURL(TWEET_LANGUAGE));
 	}
 }

@@ -67,6 +67,10 @@ namespace Assets.Code.States
             {
                 Application.Quit ();
             }
+            if (GUI.Button (new Rect (618, 1664, 512, 256), thisLanguageManager.GetTextValue("HowToPlay.Key"))) // help button
+            {
+                SwitchToHelp ();
+            }
             GUI.DrawTexture (new Rect (150, 400, 800, 400), thisLanguageManager.GetTexture("Help.Key")); // helper picture
         }
 
