@@ -15,7 +15,8 @@ public static class Program
     {
         Host.Start (Level.Build);
         Console.WriteLine (Usage);
-        int logged = 0;
+        Host.Frame (); // the first screen
+        Print ();
         string line;
         while (!Host.Quit && (line = Console.ReadLine ()) != null)
         {
@@ -43,12 +44,19 @@ public static class Program
                 Console.WriteLine (Usage);
                 continue;
             }
-            for (; logged < Host.Log.Count; logged++)
-            {
-                Console.WriteLine ("log: " + Host.Log[logged]);
-            }
-            Console.WriteLine ("screen (" + Screen.width + "x" + Screen.height + "):");
-            Host.Display ().ForEach (shown => Console.WriteLine ("  " + shown));
+            Print ();
         }
+    }
+
+    private static int logged; // log lines printed so far
+
+    private static void Print ()
+    {
+        for (; logged < Host.Log.Count; logged++)
+        {
+            Console.WriteLine ("log: " + Host.Log[logged]);
+        }
+        Console.WriteLine ("screen (" + Screen.width + "x" + Screen.height + "):");
+        Host.Display ().ForEach (shown => Console.WriteLine ("  " + shown));
     }
 }
