@@ -57,9 +57,15 @@ public class GameTests
         TapLayout (540, 1728);
     }
 
-    private static void Hide ()
+    /// <summary>
+    /// Starts a round and drags the player to (10, 10), out of every obstacle's way.
+    /// </summary>
+    private static ObstacleController PlayHidden ()
     {
-        Host.Move (1640, -640); // drags the player to (10, 10), out of every obstacle's way
+        StartToMenu ();
+        Host.Touch (360, 640);
+        Host.Move (1640, -640);
+        return Get<ObstacleController> ("ObstaclePrefab");
     }
 
     private static void PlayAndLose ()
@@ -130,14 +136,11 @@ public class GameTests
     [Fact]
     public void ATouchOnThePlayerStartsARoundOfTwentyObstaclesAndMusic ()
     {
-        StartToMenu ();
+        List<GameObject> obstacles = PlayHidden ().obstacles;
         AudioSource music = Get<AudioSource> ("GameManager");
         music.volume = 0.1f; // as the results screen leaves it
-        Host.Touch (360, 640);
-        List<GameObject> obstacles = Get<ObstacleController> ("ObstaclePrefab").obstacles;
         Assert.Single (obstacles);
         Assert.Matches ("^Audio: play Audio/[123]$", Host.Log.Single (line => line.StartsWith ("Audio: play")));
-        Hide ();
         Host.Wait (0.95f);
         Assert.Equal (4, obstacles.Count); // 0.3 s apart
         Assert.InRange (music.volume, 0.35f, 0.45f); // fading in by 0.3 a second
@@ -169,10 +172,7 @@ public class GameTests
     [Fact]
     public void ObstaclesThatGetPastThePlayerScore ()
     {
-        StartToMenu ();
-        Host.Touch (360, 640);
-        Hide ();
-        ObstacleController obstacles = Get<ObstacleController> ("ObstaclePrefab");
+        ObstacleController obstacles = PlayHidden ();
         RunUntil (() => obstacles.obstacleStart != "top", 10);
         Assert.Equal (200f, Get<MainScore> ("ScoreCounter").mainScore, 0.01f); // 20 x speed 0.1 x 100
     }
@@ -209,10 +209,7 @@ public class GameTests
     [Fact]
     public void TheStagesRunInTurnThenTheBossStageComesFaster ()
     {
-        StartToMenu ();
-        Host.Touch (360, 640);
-        Hide ();
-        ObstacleController obstacles = Get<ObstacleController> ("ObstaclePrefab");
+        ObstacleController obstacles = PlayHidden ();
         List<string> stages = new List<string> { obstacles.obstacleStart };
         RunUntil (() =>
         {
@@ -230,10 +227,7 @@ public class GameTests
     [Fact]
     public void TheFourBossesComeInTurnAndTheObstaclesGoOnAfterEach ()
     {
-        StartToMenu ();
-        Host.Touch (360, 640);
-        Hide ();
-        ObstacleController obstacles = Get<ObstacleController> ("ObstaclePrefab");
+        ObstacleController obstacles = PlayHidden ();
         string[] bosses = { "Boss0", "Boss1", "maze(Clone)", "SelfDirected(Clone)" }; // rain, block, maze, shots
         foreach (string boss in bosses)
         {
@@ -250,11 +244,8 @@ public class GameTests
     [Fact]
     public void TheSelfDirectedShotsHeadForThePlayer ()
     {
-        StartToMenu ();
-        Host.Touch (360, 640);
-        Hide ();
+        ObstacleController obstacles = PlayHidden ();
         Get<BossScript> ("GameManager").bossNumber = 3;
-        ObstacleController obstacles = Get<ObstacleController> ("ObstaclePrefab");
         RunUntil (() => obstacles.stageDone, 60);
         Host.Wait (0.1f);
         Vector3 shot = GameObject.Find ("SelfDirected(Clone)").rigidbody.velocity;
@@ -288,11 +279,9 @@ public class GameTests
     [Fact]
     public void TheResultsShowAndKeepTheScoreCountTheGameAndFadeOut ()
     {
-        StartToMenu ();
+        PlayHidden ();
         GUITexture background = Get<GUITexture> ("BackgroundSpace"); // the round's, which the results fade
         AudioSource music = Get<AudioSource> ("GameManager");
-        Host.Touch (360, 640);
-        Hide ();
         RunUntil (() => Get<MainScore> ("ScoreCounter").mainScore > 0, 10);
         Host.Release ();
         Assert.NotNull (Drawn ("Score: 10"));

@@ -65,7 +65,7 @@ namespace UnityEngine
                 GameObject.AwakeAll ();
             }
             GameObject.all.RemoveAll (gameObject => gameObject.destroyed);
-            Send ("Start", behaviour => !behaviour.started && (behaviour.started = true));
+            Send ("Start", behaviour => !behaviour.started && (behaviour.started = true)); // once each
             foreach (Rigidbody body in GameObject.Live<Rigidbody> ())
             {
                 body.transform.position = body.transform.position + body.velocity * Time.deltaTime;

@@ -11,7 +11,7 @@ namespace UnityEngine
     /// </summary>
     public class Camera : Behaviour
     {
-        public float orthographicSize = 5f; // half the height of the view
+        private const float orthographicSize = 5f; // half the height of the view
 
         public static Camera main
         {
@@ -36,7 +36,7 @@ namespace UnityEngine
 
         public Ray ScreenPointToRay (Vector3 point)
         {
-            return new Ray { origin = ScreenToWorldPoint (new Vector3 (point.x, point.y, 0)), direction = new Vector3 (0, 0, 1) };
+            return new Ray { origin = ScreenToWorldPoint (new Vector3 (point.x, point.y, 0)) };
         }
     }
 
@@ -62,11 +62,10 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity; // moves the object each frame
-        public float mass = 1f;
 
         public void AddForce (Vector3 force)
         {
-            velocity = velocity + force * (0.02f / mass); // one fixed step of the force
+            velocity = velocity + force * 0.02f; // one fixed step (0.02 s) of the force on a mass of 1
         }
 
         /// <summary>
@@ -82,7 +81,7 @@ namespace UnityEngine
 
     public struct Ray
     {
-        public Vector3 origin, direction;
+        public Vector3 origin; // the ray runs along z
     }
 
     public struct RaycastHit

@@ -143,15 +143,13 @@ namespace UnityEngine
     public static class Random
     {
         private static System.Random source = new System.Random ();
-        private static int lastSeed;
 
         /// <summary>
         /// Setting it restarts the same sequence of numbers.
         /// </summary>
         public static int seed
         {
-            get { return lastSeed; }
-            set { lastSeed = value; source = new System.Random (value); }
+            set { source = new System.Random (value); }
         }
 
         public static int Range (int min, int max) // max excluded
@@ -161,7 +159,7 @@ namespace UnityEngine
 
         public static float Range (float min, float max) // max included
         {
-            return min + (float)source.NextDouble () * (max - min);
+            return min + (float)source.Next (0, int.MaxValue) / (int.MaxValue - 1) * (max - min);
         }
     }
 
