@@ -30,15 +30,15 @@ public class AdManager : MonoBehaviour
     }
     private void HandleAdLeftApplication(object sender, EventArgs e)
     {
-        switchState = true;
+        // the switch was asked for once, when the ad opened
     }
     private void HandleAdClosing(object sender, EventArgs e)
     {
-        switchState = true;
+        // the switch was asked for once, when the ad opened
     }
     private void HandleAdClosed(object sender, EventArgs e)
     {
-        switchState = true;
+        // the switch was asked for once, when the ad opened
     }
     public void ShowAd()
     {

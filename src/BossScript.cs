@@ -200,7 +200,7 @@ public class BossScript : MonoBehaviour {
                     bossStage = false;
                     obstacleController.stageDone = false;
                     bossInstantiated = false;
-                    bossNumber++;
+                    bossNumber = 0; // the shots are the last boss; the first comes next
                     
                 }
             }

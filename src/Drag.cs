@@ -42,7 +42,7 @@ public class Drag : MonoBehaviour
             }
             if (dragging && touch.phase == TouchPhase.Moved)
             {
-                v3 = new Vector3(Input.mousePosition.x, Input.mousePosition.y, dist);
+                v3 = new Vector3(pos.x, pos.y, dist);
                 v3 = Camera.main.ScreenToWorldPoint(v3);
                 toDrag.position = v3 + offset;
             }

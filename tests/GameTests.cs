@@ -228,7 +228,7 @@ public class GameTests
     public void TheFourBossesComeInTurnAndTheObstaclesGoOnAfterEach ()
     {
         ObstacleController obstacles = PlayHidden ();
-        string[] bosses = { "Boss0", "Boss1", "maze(Clone)", "SelfDirected(Clone)" }; // rain, block, maze, shots
+        string[] bosses = { "Boss0", "Boss1", "maze(Clone)", "SelfDirected(Clone)", "Boss0" }; // rain, block, maze, shots, rain again
         foreach (string boss in bosses)
         {
             RunUntil (() => obstacles.stageDone, 60);

@@ -28,13 +28,16 @@ namespace Assets.Code.States
             // loads.
             currTime = Time.timeSinceLevelLoad; // get current time
             GooglePlayGames.PlayGamesPlatform.Activate(); // activate google play
-			// On success the callback switches at once; on failure it only logs, and the timer in
-			// StateUpdate still leads to the menu.
+			// On success the callback switches at once, unless the timer has already; on failure it
+			// only logs, and the timer in StateUpdate still leads to the menu.
 			GooglePlayGames.PlayGamesPlatform.Instance.Authenticate( (bool success) => { // authenticate user in the google play services
                 if (success)
                 {
 					Debug.Log ("Authorization: " + success);
-					SwitchToMainMenu ();
+					if (!gotoMainMenu) // the logo timer has not moved to the menu yet
+					{
+						SwitchToMainMenu ();
+					}
                 }
                 else
                 {
