@@ -12,7 +12,7 @@ public class SelfDirectedScreept : MonoBehaviour {
         player = GameObject.Find("Player");
         a = Mathf.Abs(player.transform.position.y - transform.position.y);
         b = Mathf.Abs(player.transform.position.x - transform.position.x);
-        omega = Mathf.Atan(a / b) * 57.295776f + 90f;
+        omega = Mathf.Atan(a / b) * Mathf.Rad2Deg + 90f;
         Debug.Log("A " + a);
         Debug.Log("a/b " + a / b);
         Debug.Log("B " + b);

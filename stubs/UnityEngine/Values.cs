@@ -119,6 +119,8 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Rad2Deg = 180f / (float)Math.PI; // degrees in a radian
+
         public static float Abs (float f)
         {
             return Math.Abs (f);
