@@ -13,7 +13,7 @@ public class BestScoreScript : MonoBehaviour
         if(score > bestScore)
         {
             bestScore = score;
-            Social.ReportScore((int)Mathf.CeilToInt(score), "YOUR_LEADERBOARD_ID", (bool success) =>
+            Social.ReportScore(Mathf.CeilToInt(score), "YOUR_LEADERBOARD_ID", (bool success) =>
             {
             });
             PlayerPrefs.SetFloat("BestScore", bestScore);

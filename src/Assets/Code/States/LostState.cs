@@ -262,7 +262,7 @@ namespace Assets.Code.States
             }
 
 			GUI.Label (new Rect (0, results.position + 230, 1080, 100), thisLanguageManager.GetTextValue("Score.Key") + ": " + mainScore.mainScore.ToString ("F0")); // make results score text
-			GUI.Label (new Rect (0, results.position + 350, 1080, 100), thisLanguageManager.GetTextValue("Best.Key")+ ": " + (bestScoreScript.bestScore/1f).ToString()); // make results best text
+			GUI.Label (new Rect (0, results.position + 350, 1080, 100), thisLanguageManager.GetTextValue("Best.Key")+ ": " + bestScoreScript.bestScore.ToString()); // make results best text
             GUI.Label (new Rect (188, results.buttonPosition + 60, 256, 128), leaderBoards); // leaderboards button
             GUI.Label (new Rect (424, results.buttonPosition + 360, 256, 128), home); // home button
             GUI.Label (new Rect (653, results.buttonPosition + 70, 256, 128), twitterTexture); // twitter button
