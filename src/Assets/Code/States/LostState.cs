@@ -9,7 +9,6 @@
  */
 using UnityEngine;
 using System;
-using System.Collections.Generic;
 using GooglePlayGames;
 using Assets.Code.Interfaces;
 
@@ -49,8 +48,6 @@ namespace Assets.Code.States
         private bool notShowTipTwitter; // not to show tip for twitter anymore
 
         private GUIStyle tipStyle; // tip GUI style
-
-        private static Dictionary<string, int> bh;
 
         /// <summary>
         /// Initialises a new instance of the <see cref="Assets.Code.States.LostState"/> class.
